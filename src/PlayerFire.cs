@@ -64,6 +64,8 @@ public class PlayerFire : MonoBehaviour
 	public virtual void Start ()
 	{
 
+		pluginClassP = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
+		jObjectP = pluginClassP.GetStatic<AndroidJavaObject> ("currentActivity");
 		Invoke ("ForBirdsAudio", 1);
 		Invoke ("ForCrowAudio", 20);
 		Invoke ("ForWindCrossingAudio", 9);
