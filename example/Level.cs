@@ -21,6 +21,7 @@ public class Level
 	public void Lay ()
 	{
 		Object.NewScene ();
+		GUI.screen.Clear ();
 		Screen.width = 800;
 		Screen.height = 480;
 		Camera.main = new GameObject ("Main Camera").AddComponent<Camera> ();
