@@ -321,8 +321,8 @@ namespace UnityEngine
 				foreach (Collider collider in root.GetComponentsInChildren (typeof(Collider))) {
 					Vector3 toCentre = collider.transform.position - ray.origin;
 					float along = Vector3.Dot (toCentre, direction), radius2 = collider.radius * collider.radius;
-					float miss2 = Vector3.Dot (toCentre, toCentre) - along * along;
-					if (!collider.enabled || along <= 0 || miss2 > radius2 || Vector3.Dot (toCentre, toCentre) <= radius2)
+					float distance2 = Vector3.Dot (toCentre, toCentre), miss2 = distance2 - along * along;
+					if (!collider.enabled || along <= 0 || miss2 > radius2 || distance2 <= radius2)
 						continue;
 					float distance = along - (float)Math.Sqrt (radius2 - miss2);
 					if (distance < nearest) {
