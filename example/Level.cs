@@ -76,7 +76,9 @@ public class Level
 		Time.time = ++frames / 30f;
 		Object.RunDue ();
 		GUI.screen.Clear ();
+		GUI.inOnGUI = false;
 		fire.Update ();
+		GUI.inOnGUI = true;
 		fire.OnGUI ();
 		Input.touches = new Touch [0];
 		Input.keyDown = KeyCode.None;

@@ -307,34 +307,6 @@ public class PlayerFire : MonoBehaviour
 			zombieCollectionActive = 19;
 			zombieactive19 = 1;
 		}
-		if (zombieCollection[zombieCollectionActive].GetComponentsInChildren(typeof(CapsuleCollider)).Length == 0 && zombieCollection[zombieCollectionActive].activeSelf && collectionActivation==true && zombieactive20==0)
-		{
-
-			if(isTrue)
-				GUI.DrawTexture (new Rect (SW * 0.2f, SH * 0.2f, SW * 0.6f, SH * 0.6f), levelEndds);
-			if (GUI.Button (new Rect (SW * 0.2f, SH * 0.4f, SH * 0.4f, SH * 0.16f), "",
-			               guiSkin.customStyles [5])) {
-				if (PlayerPrefs.GetString ("SoundOn") == "True")
-					audio.PlayOneShot (buttonClick, 2);
-				StartCoroutine (Load ());
-
-				isPause = false;
-				
-				Application.LoadLevel (1);
-				addsmyall.addCallAll ();
-				
-			}
-			if (GUI.Button (new Rect (SW * 0.55f, SH * 0.4f, SH * 0.4f, SH * 0.16f), "", guiSkin.customStyles [6])) {
-				if (PlayerPrefs.GetString ("SoundOn") == "True")
-					audio.PlayOneShot (buttonClick, 2);
-				StartCoroutine (Load ());
-
-				Application.LoadLevel (0);
-				addsmyall.addCallAll ();
-				jObjectP.Call("hideInMobi");
-
-			}
-		}
 	}
 
 	public virtual void OnGUI ()
@@ -513,6 +485,34 @@ public class PlayerFire : MonoBehaviour
 				if (isAdsPause)
 					isAdsPause=false;
 
+		}
+		if (zombieCollection[zombieCollectionActive].GetComponentsInChildren(typeof(CapsuleCollider)).Length == 0 && zombieCollection[zombieCollectionActive].activeSelf && collectionActivation==true && zombieactive20==0)
+		{
+
+			if(isTrue)
+				GUI.DrawTexture (new Rect (SW * 0.2f, SH * 0.2f, SW * 0.6f, SH * 0.6f), levelEndds);
+			if (GUI.Button (new Rect (SW * 0.2f, SH * 0.4f, SH * 0.4f, SH * 0.16f), "",
+			               guiSkin.customStyles [5])) {
+				if (PlayerPrefs.GetString ("SoundOn") == "True")
+					audio.PlayOneShot (buttonClick, 2);
+				StartCoroutine (Load ());
+
+				isPause = false;
+				
+				Application.LoadLevel (1);
+				addsmyall.addCallAll ();
+				
+			}
+			if (GUI.Button (new Rect (SW * 0.55f, SH * 0.4f, SH * 0.4f, SH * 0.16f), "", guiSkin.customStyles [6])) {
+				if (PlayerPrefs.GetString ("SoundOn") == "True")
+					audio.PlayOneShot (buttonClick, 2);
+				StartCoroutine (Load ());
+
+				Application.LoadLevel (0);
+				addsmyall.addCallAll ();
+				jObjectP.Call("hideInMobi");
+
+			}
 		}
 		
 	}

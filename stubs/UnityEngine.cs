@@ -461,9 +461,13 @@ namespace UnityEngine
 		public static GUISkin skin;
 		// stand-in: what GUI drew in this frame, one line a label, texture or button
 		public static List<string> screen = new List<string> ();
+		// stand-in: set by example/ while the engine calls OnGUI; as in the engine, GUI throws at any other time
+		public static bool inOnGUI;
 
 		static void Draw (string what, Rect position, object content, GUIStyle style)
 		{
+			if (!inOnGUI)
+				throw new ArgumentException ("GUI may be called only from OnGUI");
 			screen.Add (what + " " + position + " " + (content is string ? "\"" + content + "\"" : content) + (style == null ? "" : " " + style.name));
 		}
 
