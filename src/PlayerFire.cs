@@ -18,6 +18,8 @@ public class PlayerFire : MonoBehaviour
 	public int zombiePower = 50, playerGunBurst = 30, DplayerGunBurst = 8, rlGunBurst = 1, timeReload, DtimeReload, DFireTime, countReload = 90, counterRL = 2;
 	private int score, bestScore;
 	public int zombieCollectionActive;
+	// each zombie's own power, from zombiePower when it is first hit
+	public Dictionary<Collider, int> zombiePowers = new Dictionary<Collider, int> ();
 	[System.NonSerialized]
 	public static float rotationSpeed = 130;
 	public RaycastHit hit;
@@ -586,9 +588,10 @@ public class PlayerFire : MonoBehaviour
 	{
 		GameObject bloodClone = (GameObject)Instantiate (bloodEffect, hit.point, transform.rotation);
 		Destroy (bloodClone, 0.5f);
-		zombiePower -= 2;
+		int power;
+		zombiePowers [hit.collider] = (zombiePowers.TryGetValue (hit.collider, out power) ? power : zombiePower) - 2;
 		// for multiple life zombie 
-		if (zombiePower == 0) {
+		if (zombiePowers [hit.collider] == 0) {
 			hit.collider.enabled = false;
 			audio.PlayOneShot (zombieDye1,2);
 			score += 10;

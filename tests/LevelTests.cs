@@ -157,7 +157,7 @@ public class LevelTests
 		Assert.Equal (effectsAndSounds + 1, Count ("appears") + Count ("sound "));
 		Run ("look zombie0a", "tap 730 390");
 		Assert.Equal (1, Count ("bloodEffect(Clone) appears"));
-		Assert.Equal (48, level.fire.zombiePower);
+		Assert.Equal (48, level.fire.zombiePowers [GameObject.Find ("zombie0a").GetComponent<CapsuleCollider> ()]);
 	}
 
 	[Fact]
@@ -189,9 +189,10 @@ public class LevelTests
 		Assert.False (level.fire.zombieCollection [1].activeSelf);
 		Run ("wait 0.4");
 		Assert.True (level.fire.zombieCollection [1].activeSelf);
-		Run ("look zombie1a", "tap 730 390", "wait 0.6");
+		Run ("look zombie1a", "tap 730 390", "wait 0.6", "look zombie1b", "tap 730 390", "wait 0.6");
 		Assert.True (GameObject.Find ("zombie1a").GetComponent<CapsuleCollider> ().enabled);
-		Run ("tap 730 390", "wait 23.2");
+		Assert.True (GameObject.Find ("zombie1b").GetComponent<CapsuleCollider> ().enabled);
+		Run ("look zombie1a", "tap 730 390", "wait 23.2");
 		Assert.False (level.fire.zombieCollection [2].activeSelf);
 		Kill ("zombie1b");
 		Run ("wait 23.2");
