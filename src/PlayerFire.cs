@@ -405,7 +405,8 @@ public class PlayerFire : MonoBehaviour
 		GUI.DrawTexture (new Rect (SW * 0.25f, SH * 0.2f, SW * 0.5f, SH * 0.2f), gamePause);
 		if (GUI.Button (new Rect (SW * 0.07f, SH * 0.4f, SH * 0.4f, SH * 0.16f), "", guiSkin.customStyles [4])) {
 			print ("Resume");
-			AudioListener.volume = 1;
+			if (PlayerPrefs.GetString ("SoundOn") == "True")
+				AudioListener.volume = 1;
 			if (PlayerPrefs.GetString ("SoundOn") == "True")
 				audio.PlayOneShot (buttonClick, 2);
 		
@@ -415,7 +416,8 @@ public class PlayerFire : MonoBehaviour
 		}
 		if (GUI.Button (new Rect (SW * 0.37f, SH * 0.4f, SH * 0.4f, SH * 0.16f), "", guiSkin.customStyles [5])) {
 			
-			AudioListener.volume = 1;
+			if (PlayerPrefs.GetString ("SoundOn") == "True")
+				AudioListener.volume = 1;
 			if (PlayerPrefs.GetString ("SoundOn") == "True")
 				audio.PlayOneShot (buttonClick, 2);
 			StartCoroutine (Load ());

@@ -72,6 +72,8 @@ public class LevelTests
 		Run ("wait 21");
 		Assert.Equal (0, AudioListener.volume);
 		Assert.Equal (0, Count ("sound birdsAudio") + Count ("sound crowAudio") + Count ("sound windCrossing"));
+		Run ("key Escape", "tap 100 230", "tap 730 390");
+		Assert.Equal (1, Count ("sound TTFireSound at volume 0"));
 	}
 
 	[Fact]
