@@ -572,7 +572,6 @@ public class PlayerFire : MonoBehaviour
 			} else if (hit.collider.tag == "Concrete") {
 				GameObject concreteClone =(GameObject)Instantiate (concreteEffect, hit.point, transform.rotation);
 				Destroy (concreteClone, 0.7f);
-				audio.PlayOneShot (concreteSound, 2);
 				AudioSource.PlayClipAtPoint (concreteSound, transform.position);
 			} else if (hit.collider.tag == "Dirt") {
 				GameObject dirtClone = (GameObject)Instantiate (dirtEffect, hit.point, transform.rotation);
@@ -595,7 +594,6 @@ public class PlayerFire : MonoBehaviour
 		// for multiple life zombie 
 		if (zombiePowers [hit.collider] == 0) {
 			hit.collider.enabled = false;
-			audio.PlayOneShot (zombieDye1,2);
 			score += 10;
 
 			//play zombie dye animation here

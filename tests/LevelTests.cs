@@ -146,7 +146,7 @@ public class LevelTests
 		Assert.Equal (0, Count ("concreteEffect(Clone) destroyed"));
 		Run ("wait 0.2");
 		Assert.Equal (1, Count ("concreteEffect(Clone) destroyed"));
-		Assert.Equal (2, Count ("sound concreteSound"));
+		Assert.Equal (1, Count ("sound concreteSound"));
 		Run ("look Dirt", "tap 730 390", "wait 1.1");
 		Assert.Equal (1, Count ("dirtEffect(Clone) destroyed"));
 		Run ("health 500", "look Health", "tap 730 390", "wait 0.6");
