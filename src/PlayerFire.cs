@@ -39,7 +39,7 @@ public class PlayerFire : MonoBehaviour
 	public AnimationClip aniFire, aniReload, aniGetHit, hit1, hit2;
 	float SW = Screen.width, SH = Screen.height;
 	public GUISkin guiSkin;
-	Texture texPause, texFire, texReload, targetPointer, texDReload, clockBG, clockFG, texBG, checkpointClear, texZombie, texPlayerBlood, levelEndds, gameOver, gamePause, texDifGun;
+	Texture texPause, texFire, texReload, targetPointer, texDReload, clockBG, clockFG, texBG, checkpointClear, texZombie, texPlayerBlood, levelEnds, gameOver, gamePause, texDifGun;
 	public float clockFGMaxWidth, currentHealth;
 	object startTime;
 	int btnHealthX, btnHealthY, btnHealthWidth, btnHealthHeight;
@@ -110,7 +110,7 @@ public class PlayerFire : MonoBehaviour
 		checkpointClear = (Texture)Resources.Load ("texNextLevel", typeof(Texture));
 		texZombie = (Texture)Resources.Load ("texZombie", typeof(Texture));
 		texPlayerBlood = (Texture)Resources.Load ("texPlayerBlood", typeof(Texture));
-		levelEndds = (Texture)Resources.Load ("levelends", typeof(Texture));
+		levelEnds = (Texture)Resources.Load ("levelends", typeof(Texture));
 		gamePause = (Texture)Resources.Load ("game pause", typeof(Texture));
 		gameOver = (Texture)Resources.Load ("game over", typeof(Texture));
 		texDifGun = (Texture)Resources.Load ("texDifGun", typeof(Texture));
@@ -494,7 +494,7 @@ public class PlayerFire : MonoBehaviour
 		{
 
 			if(isTrue)
-				GUI.DrawTexture (new Rect (SW * 0.2f, SH * 0.2f, SW * 0.6f, SH * 0.6f), levelEndds);
+				GUI.DrawTexture (new Rect (SW * 0.2f, SH * 0.2f, SW * 0.6f, SH * 0.6f), levelEnds);
 			if (GUI.Button (new Rect (SW * 0.2f, SH * 0.4f, SH * 0.4f, SH * 0.16f), "",
 			               guiSkin.customStyles [5])) {
 				if (PlayerPrefs.GetString ("SoundOn") == "True")
