@@ -376,10 +376,10 @@ public class PlayerFire : MonoBehaviour
 		}
 		float newHealth;
 		if (PlayerProperties.playerHealth == 1000) {
-			newHealth = (currentHealth) / 100 * btnHealthWidth / (1.23f);
+			newHealth = currentHealth / 100 * btnHealthWidth / 1.23f;
 		} else {
 			currentHealth = PlayerProperties.playerHealth;
-			newHealth = (currentHealth) / 1000 * btnHealthWidth / (1.23f);
+			newHealth = currentHealth / 1000 * btnHealthWidth / 1.23f;
 		}
 		GUI.DrawTexture (new Rect (SH * 0.21f, btnHealthY + (btnHealthY * 0.55f) , newHealth, btnHealthHeight - btnHealthHeight * 1.6f), clockFG);
 		GUI.DrawTexture (new Rect (btnHealthX, btnHealthY, btnHealthWidth, btnHealthHeight), clockBG);
