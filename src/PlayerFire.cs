@@ -41,7 +41,7 @@ public class PlayerFire : MonoBehaviour
 	public GUISkin guiSkin;
 	Texture texPause, texFire, texReload, targetPointer, texDReload, clockBG, clockFG, texBG, checkpointClear, texZombie, texPlayerBlood, levelEnds, gameOver, gamePause, texDifGun;
 	public float clockFGMaxWidth, currentHealth;
-	object startTime;
+	float startTime;
 	int btnHealthX, btnHealthY, btnHealthWidth, btnHealthHeight;
 	public  GameObject cameraPos;
 	public Vector3 cameraVec;
